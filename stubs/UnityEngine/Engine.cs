@@ -62,7 +62,6 @@ namespace UnityEngine {
 		public override string name { get { return gameObject.name; } }
 		public string tag { get { return gameObject.tag; } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Light light { get { return GetComponent<Light>(); } }
 
 		public T GetComponent<T>() where T : Component {
 			return gameObject.GetComponent<T>();
