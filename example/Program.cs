@@ -69,7 +69,7 @@ public static class Program {
 		return value.ToString("0.##", CultureInfo.InvariantCulture);
 	}
 
-	static T Get<T>(string name) where T : Component {
+	public static T Get<T>(string name) where T : Component {
 		return GameObject.Find(name).GetComponent<T>();
 	}
 

@@ -10,15 +10,11 @@ public class JobTests {
 		Program.BuildScene();
 	}
 
-	static T Get<T>(string name) where T : Component {
-		return GameObject.Find(name).GetComponent<T>();
-	}
-
 	static Transform At(string name) {
 		return GameObject.Find(name).transform;
 	}
 
-	static float Bravura { get { return Get<FaseController>("FaseController").Bravura; } }
+	static float Bravura { get { return Program.Get<FaseController>("FaseController").Bravura; } }
 	static bool Played(string sound) { return AudioSource.played.Contains(sound); }
 
 	static void PickBothKeys() {
@@ -32,11 +28,11 @@ public class JobTests {
 		Program.Play("2");
 		// 100 frames of 0.02 s: nine stays of more than 0.2 s, each 0.02 x 100.
 		Assert.Equal(82, Bravura, 3);
-		Assert.Equal(1, Get<SpriteRenderer>("TelaMedo").color.a);
+		Assert.Equal(1, Program.Get<SpriteRenderer>("TelaMedo").color.a);
 		Program.Play("1 Player=-10,1,-10");
 		Assert.Equal(82, Bravura, 3);
 		Assert.Equal(83, At("bar_inside").localScale.x, 3);
-		Assert.Equal(0, Get<SpriteRenderer>("TelaMedo").color.a);
+		Assert.Equal(0, Program.Get<SpriteRenderer>("TelaMedo").color.a);
 	}
 
 	[Fact]
@@ -77,7 +73,7 @@ public class JobTests {
 		Assert.Equal(0.4f, GameObject.Find("LuzCasa").light.intensity);
 		Assert.Null(GameObject.Find("LuzesQuarto1"));
 		Assert.NotNull(GameObject.Find("LuzesQuarto2"));
-		Assert.True(Get<Player>("Player").inLight);
+		Assert.True(Program.Get<Player>("Player").inLight);
 		Transform forma = At("Interruptor1b").FindChild("Forma");
 		Assert.Equal(1.53f, forma.localEulerAngles.z, 2);
 		Assert.Equal(0.6109375f, forma.renderer.material.color.g);
@@ -123,13 +119,13 @@ public class JobTests {
 		Program.Play("0.1 Interact=1 Player=10,1,4");
 		Program.Play("0.1 Player=10,1,10");
 		Program.Play("2 Interact=1 Player=-10,1,10");
-		Assert.True(Get<MeshRenderer>("Key01").enabled);
-		Assert.False(Get<MeshRenderer>("Key02").enabled);
+		Assert.True(Program.Get<MeshRenderer>("Key01").enabled);
+		Assert.False(Program.Get<MeshRenderer>("Key02").enabled);
 		Assert.Empty(AudioSource.played);
 		Assert.Equal(90, At("Key01").localEulerAngles.x, 1);
 		PickBothKeys();
 		Program.Play("0.02 Interact=1 Player=-10,1,10");
-		Assert.True(Get<MeshRenderer>("Key02").enabled);
+		Assert.True(Program.Get<MeshRenderer>("Key02").enabled);
 		Assert.True(Played("PortaFinal"));
 		Program.Play("2");
 		Assert.Equal(1, At("GameOver").FindChild("t3").GetComponent<GUIText>().color.a, 3);
@@ -139,9 +135,9 @@ public class JobTests {
 	[Fact]
 	public void LightAreaSetsInLightOnEnterAndExit() {
 		Program.Play("0.1 Player=-10,1,-10");
-		Assert.True(Get<Player>("Player").inLight);
+		Assert.True(Program.Get<Player>("Player").inLight);
 		Program.Play("0.1 Player=0,1,0");
-		Assert.False(Get<Player>("Player").inLight);
+		Assert.False(Program.Get<Player>("Player").inLight);
 	}
 
 	[Fact]
@@ -163,14 +159,14 @@ public class JobTests {
 		Program.Play("3");
 		Assert.Equal(new Vector3(0, 4, -6).ToString(), At("CameraMedo").position.ToString());
 		Assert.Equal(26.57f, At("CameraMedo").localEulerAngles.x, 1);
-		Get<FearCamera>("CameraMedo").smoothRotation = false;
+		Program.Get<FearCamera>("CameraMedo").smoothRotation = false;
 		Program.Play("0.02 Player=0,1,-12");
 		Assert.Equal(180, At("CameraMedo").localEulerAngles.y, 1);
 	}
 
 	[Fact]
 	public void MouseLookTurnsInEachModeWithPitchClamped() {
-		MouseLook look = Get<MouseLook>("Camera");
+		MouseLook look = Program.Get<MouseLook>("Camera");
 		look.axes = MouseLook.RotationAxes.MouseX;
 		Program.Play("0.5 Mouse_X=1 Mouse_Y=1");
 		Assert.Equal(new Vector3(0, 25, 0).ToString(), At("Camera").localEulerAngles.ToString());
