@@ -123,7 +123,7 @@ public static class Program {
 			Player script = player.AddComponent<Player>();
 			script.PlayerAudioSource = player.AddComponent<AudioSource>();
 			script.MoveSpeed = 3;
-			script.JumpPower = 10;
+			script.JumpPower = 50;
 			Make("CameraMedo", 0, 10, -20).AddComponent<FearCamera>().target = player.transform;
 			Make("Camera", 0, 1.6f, 0).AddComponent<MouseLook>();
 			Make("FaseController", 0, 0, 0).AddComponent<FaseController>().FearDifficulty = 100;

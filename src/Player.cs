@@ -48,9 +48,8 @@ public class Player : MonoBehaviour {
 	public bool inLight { get; set; }
 
 	bool IsGrounded() {
-		// A raycast of 30 units straight down counts as grounded, which also holds true well above
-		// the floor.
-		return Physics.Raycast(transform.position, -Vector3.up, 30.0f);
+		// A raycast straight down just past the bottom of a 2-unit-high controller counts as grounded.
+		return Physics.Raycast(transform.position, -Vector3.up, 1.1f);
 	}
 
 	// Update is called once per frame

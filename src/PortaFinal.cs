@@ -3,7 +3,7 @@ using Holoville.HOTween;
 
 public class PortaFinal : MonoBehaviour {
 	bool perto;
-	bool inseriuChave1, inseriuChave2;
+	bool inseriuChave1, inseriuChave2, zerou;
 	FaseController faseController;
 
 	// Use this for initialization
@@ -32,9 +32,9 @@ public class PortaFinal : MonoBehaviour {
 			InserirChaveEspecifica(2);
 		}
 
-		// While the button is held and both keys are in, this runs every frame, so the sound and
-		// the win-screen tween restart each time.
-		if(inseriuChave1 && inseriuChave2) {
+		// The sound and the win screen play once, when both keys are in.
+		if(inseriuChave1 && inseriuChave2 && !zerou) {
+			zerou = true;
 			GetComponent<AudioSource>().Play();
 			faseController.ShowZeramentoScreen();
 		}

@@ -146,8 +146,11 @@ public class JobTests {
 		Assert.Equal(3, At("Player").position.z, 3);
 		Assert.Equal(-3, At("Player").position.x, 3);
 		Assert.False(Screen.showCursor);
-		Program.Play("0.2 Jump=1");
-		Assert.True(At("Player").position.y > 2);
+		Program.Play("0.02 Jump=1");
+		Assert.Equal(2, At("Player").position.y, 3);
+		// Held on, Jump hops again only from the floor and does not keep rising.
+		Program.Play("1 Jump=1");
+		Assert.True(At("Player").position.y <= 2);
 		Program.Play("1");
 		Assert.Equal(1, At("Player").position.y, 3);
 		Program.Play("0.5 Mouse_X=2");
