@@ -59,9 +59,9 @@ public class FaseController : MonoBehaviour {
 
 	private void ShowGameOverScreen() {
 		GameObject screen = GameObject.Find("GameOver");
-		SpriteRenderer bg = (SpriteRenderer) screen.transform.FindChild("black-screen").GetComponent<SpriteRenderer>();
-		GUIText title = (GUIText) screen.transform.FindChild("t1").GetComponent<GUIText>();
-		GUIText subtitle = (GUIText) screen.transform.FindChild("t2").GetComponent<GUIText>();
+		SpriteRenderer bg = screen.transform.FindChild("black-screen").GetComponent<SpriteRenderer>();
+		GUIText title = screen.transform.FindChild("t1").GetComponent<GUIText>();
+		GUIText subtitle = screen.transform.FindChild("t2").GetComponent<GUIText>();
 		// Font sizes follow screen width; at 1300 px wide, the title is 100 and the subtitle 50.
 		title.fontSize = Screen.width/13;
 		subtitle.fontSize = Screen.width/26;
@@ -74,7 +74,7 @@ public class FaseController : MonoBehaviour {
 
 	public void ShowZeramentoScreen() {
 		GameObject screen = GameObject.Find("GameOver");
-		GUIText title = (GUIText) screen.transform.FindChild("t3").GetComponent<GUIText>();
+		GUIText title = screen.transform.FindChild("t3").GetComponent<GUIText>();
 		title.fontSize = Screen.width/13;
 
 		HOTween.To(title, 0.7f, new TweenParms().Prop("color", new Color(1f, 0.85f, 0f, 1f)).Delay(1f));

@@ -29,7 +29,7 @@ public class Interruptor : MonoBehaviour {
 		
 		Transform swtch = transform.FindChild("Forma");
 		Vector3 move = new Vector3(0, 0, 1.53f);
-		HOTween.To(swtch.transform, .3f, new TweenParms().Prop("localRotation", move).OnComplete(() => {
+		HOTween.To(swtch, .3f, new TweenParms().Prop("localRotation", move).OnComplete(() => {
 			Color corFinal = new Color(0.5992187f, 0.6109375f, 0);
 			swtch.renderer.material.color = corFinal;
 		}));

@@ -46,11 +46,11 @@ public class PortaFinal : MonoBehaviour {
 			inseriuChave1 = true;
 			// Key01 and Key02 are the display keys at the door, separate from the collectible
 			// Chave objects.
-			chaveObjeto = GameObject.Find("Key01").gameObject;
+			chaveObjeto = GameObject.Find("Key01");
 		}
 		if(chave == 2) {
 			inseriuChave2 = true;
-			chaveObjeto = GameObject.Find("Key02").gameObject;
+			chaveObjeto = GameObject.Find("Key02");
 		}
 		MeshRenderer renderer = chaveObjeto.GetComponent<MeshRenderer>();
 		renderer.enabled = true;

@@ -52,7 +52,6 @@ namespace UnityEngine {
 		}
 
 		public bool activeSelf { get { return active; } }
-		public GameObject gameObject { get { return this; } }
 		public Light light { get { return GetComponent<Light>(); } }
 	}
 
