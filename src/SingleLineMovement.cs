@@ -20,7 +20,7 @@ public class SingleLineMovement : MonoBehaviour {
 										  transform.localPosition.z + DeltaDistance.z);
 		// Each leg calls the other when it finishes, making an endless back-and-forth with Delay
 		// paused before every leg.
-		Tweener t = HOTween.To(gameObject.transform, Duration, new TweenParms().Prop("localPosition", deltaTarget).Delay(Delay).Ease(EaseType.Linear).OnComplete(() => {
+		HOTween.To(gameObject.transform, Duration, new TweenParms().Prop("localPosition", deltaTarget).Delay(Delay).Ease(EaseType.Linear).OnComplete(() => {
 			CaminhoReverso();
 		}));
 	}
@@ -29,7 +29,7 @@ public class SingleLineMovement : MonoBehaviour {
 		Vector3 deltaTarget = new Vector3(transform.localPosition.x - DeltaDistance.x,
 		                                  transform.localPosition.y - DeltaDistance.y,
 		                                  transform.localPosition.z - DeltaDistance.z);
-		Tweener t = HOTween.To(gameObject.transform, Duration, new TweenParms().Prop("localPosition", deltaTarget).Delay(Delay).Ease(EaseType.Linear).OnComplete(() => {
+		HOTween.To(gameObject.transform, Duration, new TweenParms().Prop("localPosition", deltaTarget).Delay(Delay).Ease(EaseType.Linear).OnComplete(() => {
 			CaminhoNormal();
 		}));
 	}
