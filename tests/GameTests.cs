@@ -1,11 +1,11 @@
-// One short test a job of the game, through the example's scene, then the branches the jobs rest on.
+// One short test for each thing the game does, through the example's scene, then the branches they rest on.
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
-	public JobTests() {
+public class GameTests {
+	public GameTests() {
 		Chave.PegouChave1 = Chave.PegouChave2 = false;
 		Program.BuildScene();
 	}
